@@ -322,7 +322,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
             ddlGerencia.Enabled = false;
         }
 
-        ddlArchivo.DataSource = new MaeArchivoBL().ListarMaeArchivo2();
+        ddlArchivo.DataSource = new MaeArchivoBL().ListarMaeArchivo();
         ddlArchivo.DataTextField = "Descripcion";
         ddlArchivo.DataValueField = "IdArchivo";
         ddlArchivo.DataBind();

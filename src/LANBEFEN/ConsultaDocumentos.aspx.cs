@@ -102,7 +102,7 @@ public partial class ConsultaDocumentos_Form : System.Web.UI.Page
 
         ddlTipoDocumento.DataSource = ListTipoDocumento;
         ddlTipoDocumento.DataTextField = "Descripcion";
-        ddlTipoDocumento.DataValueField = "IdTipo";
+        ddlTipoDocumento.DataValueField = "IdTipoDocumento";
         ddlTipoDocumento.DataBind();
         Util.AgregarSeleccione(ddlTipoDocumento, "<Todos>", "0");
     }

@@ -145,7 +145,7 @@ public partial class ExpedientesGLC_Form : System.Web.UI.Page
         //tipodocumento
         ddlTipoDocumento.DataSource = new TipoDocumentoBL().ListarTipoDocumento();
         ddlTipoDocumento.DataTextField = "Descripcion";
-        ddlTipoDocumento.DataValueField = "IdTIpo";
+        ddlTipoDocumento.DataValueField = "IdTipoDocumento";
         ddlTipoDocumento.DataBind();
 
         if (ddlTipoDocumento.Items.FindByText("EXPEDIENTES GLC") != null)

@@ -1,0 +1,11 @@
+public enum Modo
+{
+    Ninguno,
+    Insertar,
+    Editar,
+    Lectura,
+    Nuevo,
+    Default,
+    Load,
+    Update
+}

@@ -1,0 +1,6 @@
+namespace ControlesWeb
+{
+    public class ExGridView : Anthem.GridView
+    {
+    }
+}

@@ -1,0 +1,4 @@
+public partial class Prestamos_Reportes_ReporteSolicitudesAtenderVisor
+{
+    protected global::Microsoft.Reporting.WebForms.ReportViewer ReportViewer1;
+}

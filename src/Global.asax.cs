@@ -1,0 +1,8 @@
+using System.Web;
+
+namespace ASP
+{
+    public class global_asax : HttpApplication
+    {
+    }
+}

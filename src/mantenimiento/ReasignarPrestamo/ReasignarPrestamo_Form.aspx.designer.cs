@@ -1,0 +1,14 @@
+public partial class ReasignarPrestamo_Form
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlUsuario;
+    protected global::System.Web.UI.WebControls.DropDownList ddlArchivo;
+    protected global::System.Web.UI.WebControls.TextBox txtPalabra;
+    protected global::System.Web.UI.WebControls.DropDownList ddlUsuario2;
+    protected global::System.Web.UI.WebControls.TextBox txtComentario;
+    protected global::System.Web.UI.WebControls.GridView gvw_Datos;
+
+    public new global::MasterPages_Logon Master
+    {
+        get { return ((global::MasterPages_Logon)(base.Master)); }
+    }
+}

@@ -1,0 +1,118 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Npgsql;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SGCPD.Tests;
+
+/// <summary>A browser on the running site: one cookie jar, the last page's form, posted back as a browser does.</summary>
+public class WebForm
+{
+    public const string Site = "http://127.0.0.1:8080/";
+    private readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Site) };
+
+    public string Html { get; private set; } = "";
+    public Uri Url { get; private set; }
+
+    public static WebForm SignIn(string user, string page)
+    {
+        WebForm web = new WebForm();
+        web.Get("Login.aspx?ReturnUrl=" + page);
+        web.Post(new() { ["txtUsuario"] = user }, "btnIngresar");
+        return web;
+    }
+
+    public WebForm Get(string page)
+    {
+        HttpResponseMessage response = http.GetAsync(page).Result;
+        Html = response.Content.ReadAsStringAsync().Result;
+        Url = response.RequestMessage.RequestUri;
+        return this;
+    }
+
+    /// <summary>Posts the form back with every input's value, the given ones changed (by control id, or the end of its name), and the pressed button or __EVENTTARGET.</summary>
+    public WebForm Post(Dictionary<string, string> values = null, string button = null, string target = null, string argument = "", (string Field, string Name, byte[] Content)? file = null)
+    {
+        Dictionary<string, string> fields = Fields();
+        foreach (KeyValuePair<string, string> value in values ?? new())
+        {
+            fields[Name(value.Key)] = value.Value;
+        }
+        if (button != null) fields[Name(button)] = "x";
+        if (target != null)
+        {
+            fields["__EVENTTARGET"] = Name(target);
+            fields["__EVENTARGUMENT"] = argument;
+        }
+        HttpContent content;
+        if (file == null)
+        {
+            content = new FormUrlEncodedContent(fields);
+        }
+        else
+        {
+            MultipartFormDataContent multipart = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> field in fields) multipart.Add(new StringContent(field.Value), field.Key);
+            multipart.Add(new ByteArrayContent(file.Value.Content), Name(file.Value.Field), file.Value.Name);
+            content = multipart;
+        }
+        string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value);
+        HttpResponseMessage response = http.PostAsync(new Uri(Url, action), content).Result;
+        Html = response.Content.ReadAsStringAsync().Result;
+        Url = response.RequestMessage.RequestUri;
+        return this;
+    }
+
+    /// <summary>The texts of the alerts the page shows.</summary>
+    public List<string> Alerts()
+    {
+        return Regex.Matches(Html, @"alert\('((?:[^'\\]|\\.)*)'\)").Select(m => Regex.Unescape(m.Groups[1].Value)).ToList();
+    }
+
+    /// <summary>Every name the form would post, with its value, as a browser builds it (disabled controls left out).</summary>
+    public Dictionary<string, string> Fields()
+    {
+        Dictionary<string, string> fields = new();
+        foreach (Match input in Regex.Matches(Html, "<input([^>]*)>"))
+        {
+            string a = input.Groups[1].Value;
+            string name = Attr(a, "name"), type = Attr(a, "type") ?? "text";
+            if (name == null || a.Contains("disabled") || type is "submit" or "image" or "button" or "file") continue;
+            if ((type is "checkbox" or "radio") && !a.Contains("checked")) continue;
+            fields[name] = Attr(a, "value") ?? (type == "checkbox" ? "on" : "");
+        }
+        foreach (Match select in Regex.Matches(Html, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
+        {
+            if (select.Groups[1].Value.Contains("disabled")) continue;
+            MatchCollection options = Regex.Matches(select.Groups[2].Value, "<option([^>]*)>");
+            Match chosen = options.FirstOrDefault(o => o.Groups[1].Value.Contains("selected")) ?? options.FirstOrDefault();
+            if (chosen != null) fields[Attr(select.Groups[1].Value, "name")] = Attr(chosen.Groups[1].Value, "value");
+        }
+        foreach (Match area in Regex.Matches(Html, "<textarea([^>]*)>(.*?)</textarea>", RegexOptions.Singleline))
+        {
+            fields[Attr(area.Groups[1].Value, "name")] = WebUtility.HtmlDecode(area.Groups[2].Value).TrimStart('\r', '\n');
+        }
+        return fields;
+    }
+
+    private string Name(string id)
+    {
+        MatchCollection names = Regex.Matches(Html, "name=\"([^\"]*)\"");
+        return names.Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).FirstOrDefault(n => n == id || n.EndsWith("$" + id)) ?? id;
+    }
+
+    private static string Attr(string attributes, string name)
+    {
+        Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
+        return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+    }
+
+    /// <summary>Runs a query on a database of the site (sia unless named) and returns its first column of the first row.</summary>
+    public static object Scalar(string sql, string database = "sia")
+    {
+        using NpgsqlConnection connection = new NpgsqlConnection($"Host=127.0.0.1;Database={database};Username=sia;Password=sia");
+        connection.Open();
+        return new NpgsqlCommand(sql, connection).ExecuteScalar();
+    }
+}
