@@ -35,6 +35,14 @@ public class Util
     {
         Usuarios objUsuario = new UsuariosBL().ListarUsuarios().Find(obj => obj.IdUsuario.Equals(idUsuario));
         SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-        new SmtpClient().Send(new MailMessage(smtp.From, objUsuario.Email, asunto, mensaje));
+        SmtpClient cliente = new SmtpClient();
+        cliente.DeliveryMethod = smtp.DeliveryMethod;
+        cliente.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+        if (!string.IsNullOrEmpty(smtp.Network.Host))
+        {
+            cliente.Host = smtp.Network.Host;
+            cliente.Port = smtp.Network.Port;
+        }
+        cliente.Send(new MailMessage(smtp.From, objUsuario.Email, asunto, mensaje));
     }
 }

@@ -32,9 +32,10 @@ public class WebForm
     }
 
     /// <summary>Posts the form back with every input's value, the given ones changed (by control id, or the end of its name), and the pressed button or __EVENTTARGET.</summary>
-    public WebForm Post(Dictionary<string, string> values = null, string button = null, string target = null, string argument = "", (string Field, string Name, byte[] Content)? file = null)
+    public WebForm Post(Dictionary<string, string> values = null, string button = null, string target = null, string argument = "", (string Field, string Name, byte[] Content)? file = null, string drop = null)
     {
         Dictionary<string, string> fields = Fields();
+        if (drop != null) fields.Remove(drop);
         foreach (KeyValuePair<string, string> value in values ?? new())
         {
             fields[Name(value.Key)] = value.Value;
@@ -70,6 +71,25 @@ public class WebForm
         return Regex.Matches(Html, @"alert\('((?:[^'\\]|\\.)*)'\)").Select(m => Regex.Unescape(m.Groups[1].Value)).ToList();
     }
 
+    /// <summary>The HTML of the grid's data row whose first cell holds the text, and its index among the data rows.</summary>
+    public (int Index, string Html) Row(string grid, string firstCell)
+    {
+        string table = Regex.Match(Html, "<table[^>]*id=\"[^\"]*" + grid + "\"(.*?)</table>\\s*</div>", RegexOptions.Singleline).Groups[1].Value;
+        List<string> rows = Regex.Matches(table, "<tr[^>]*>\\s*<td[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(m => m.Value).ToList();
+        int index = rows.FindIndex(r => Regex.Match(r, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Groups[1].Value.Trim() == firstCell);
+        Assert.True(index >= 0, "no row " + firstCell + " in " + grid);
+        return (index, rows[index]);
+    }
+
+    /// <summary>Checks (or unchecks) the AutoPostBack check box of that grid row, as a click does.</summary>
+    public WebForm Check(string grid, string firstCell, bool check = true, string checkBox = "CheckBox1")
+    {
+        string name = WebUtility.HtmlDecode(Regex.Match(Row(grid, firstCell).Html, "name=\"([^\"]*" + checkBox + ")\"").Groups[1].Value);
+        Dictionary<string, string> values = new();
+        if (check) values[name] = "on";
+        return Post(values, target: name, drop: check ? null : name);
+    }
+
     /// <summary>Every name the form would post, with its value, as a browser builds it (disabled controls left out).</summary>
     public Dictionary<string, string> Fields()
     {
@@ -98,14 +118,20 @@ public class WebForm
 
     private string Name(string id)
     {
-        MatchCollection names = Regex.Matches(Html, "name=\"([^\"]*)\"");
-        return names.Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).FirstOrDefault(n => n == id || n.EndsWith("$" + id)) ?? id;
+        MatchCollection names = Regex.Matches(WebUtility.HtmlDecode(Html), "name=\"([^\"]*)\"|__doPostBack\\('([^']*)'");
+        return names.Select(m => m.Groups[1].Value + m.Groups[2].Value).FirstOrDefault(n => n == id || n.EndsWith("$" + id)) ?? id;
     }
 
     private static string Attr(string attributes, string name)
     {
         Match m = Regex.Match(attributes, "\\b" + name + "=\"([^\"]*)\"");
         return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+    }
+
+    /// <summary>The mails written since the given time (the pickup folder of web.config), as text.</summary>
+    public static List<string> Mails(DateTime since)
+    {
+        return Directory.GetFiles("/tmp/sgcpd/correo", "*.eml").Where(f => File.GetLastWriteTimeUtc(f) >= since).Select(File.ReadAllText).ToList();
     }
 
     /// <summary>Runs a query on a database of the site (sia unless named) and returns its first column of the first row.</summary>

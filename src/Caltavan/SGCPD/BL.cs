@@ -35,7 +35,7 @@ namespace Caltavan.SGCPD.BL
                 "s.descripcion as \"Descripcion\", s.archivoadjunto as \"ArchivoAdjunto\", s.codigodocumento as \"CodigoDocumento\", s.ubicacionfisica as \"UbicacionFisica\", " +
                 "a.descripcion as \"Archivo\", g.descripcion as \"Gerencia\", s.idusuario as \"IdUsuario\" " +
                 "from solicitud s join usuarios u on u.idusuario = s.idusuario left join maearchivo a on a.idarchivo = s.idarchivo left join gerencia g on g.idgerencia = s.idgerencia " +
-                "where s.estado = @p0 and (@p1 = 0 or s.idusuario = @p1) and (@p2 = 0 or s.idarchivo = @p2) order by s.idsolicitud",
+                "where s.estado = @p0 and (@p1 = 0 or s.idusuario = @p1) and (@p2 = 0 or s.idarchivo = @p2) order by s.idsolicitud desc",
                 estado, idUsuario, idArchivo));
             return ds;
         }
