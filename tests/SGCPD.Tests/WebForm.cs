@@ -81,10 +81,16 @@ public class WebForm
         return (index, rows[index]);
     }
 
+    /// <summary>The name of the check box in that grid row.</summary>
+    public string CheckBoxName(string grid, string firstCell, string checkBox = "CheckBox1")
+    {
+        return WebUtility.HtmlDecode(Regex.Match(Row(grid, firstCell).Html, "name=\"([^\"]*" + checkBox + ")\"").Groups[1].Value);
+    }
+
     /// <summary>Checks (or unchecks) the AutoPostBack check box of that grid row, as a click does.</summary>
     public WebForm Check(string grid, string firstCell, bool check = true, string checkBox = "CheckBox1")
     {
-        string name = WebUtility.HtmlDecode(Regex.Match(Row(grid, firstCell).Html, "name=\"([^\"]*" + checkBox + ")\"").Groups[1].Value);
+        string name = CheckBoxName(grid, firstCell, checkBox);
         Dictionary<string, string> values = new();
         if (check) values[name] = "on";
         return Post(values, target: name, drop: check ? null : name);
