@@ -13,8 +13,8 @@ public class AtenderSolicitudesTests
     public static string Document(int estado = 1)
     {
         string codigo = "T-" + Guid.NewGuid().ToString("N")[..10];
-        WebForm.Scalar("insert into documentosarchivo (iddocumento, idarchivo, idgerencia, descripcion, estado, codigodocumento, fecha) " +
-            $"values ((select max(iddocumento) + 1 from documentosarchivo), 1, 1, 'Documento {codigo}', {estado}, '{codigo}', now())");
+        WebForm.Scalar("insert into documentosarchivo (iddocumento, idarchivo, idgerencia, descripcion, numero, anho, estado, codigodocumento, fecha, ubicacionfisica) " +
+            $"values ((select max(iddocumento) + 1 from documentosarchivo), 1, 1, 'Documento {codigo}', '1', '2024', {estado}, '{codigo}', now(), 'Estante A-2')");
         return codigo;
     }
 

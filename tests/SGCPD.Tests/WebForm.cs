@@ -12,7 +12,7 @@ public class WebForm
     public const string Site = "http://127.0.0.1:8080/";
     private readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Site) };
 
-    public string Html { get; private set; } = "";
+    public string Html { get; set; } = "";
     public Uri Url { get; private set; }
 
     public static WebForm SignIn(string user, string page)
@@ -40,7 +40,14 @@ public class WebForm
         {
             fields[Name(value.Key)] = value.Value;
         }
-        if (button != null) fields[Name(button)] = "x";
+        if (button != null && Regex.IsMatch(Html, "type=\"image\" name=\"" + Regex.Escape(Name(button)) + "\""))
+        {
+            fields[Name(button) + ".x"] = fields[Name(button) + ".y"] = "1";
+        }
+        else if (button != null)
+        {
+            fields[Name(button)] = "x";
+        }
         if (target != null)
         {
             fields["__EVENTTARGET"] = Name(target);

@@ -80,7 +80,7 @@ namespace Caltavan.SGCPD.BL
 
         public List<Prestamo> ListarPrestamo()
         {
-            return Db.Lista<Prestamo>(Consulta + "order by p.idprestamo");
+            return Db.Lista<Prestamo>(Consulta + "order by p.idprestamo desc");
         }
 
         /// <summary>The requester's view: loans in state 1 or 3 matching the filters (estado aside).</summary>
@@ -103,7 +103,7 @@ namespace Caltavan.SGCPD.BL
                 "from prestamo p join documentosarchivo d on d.iddocumento = p.iddocumento join usuarios u on u.idusuario = p.idusuario " +
                 "left join areas ar on ar.idarea = u.idarea left join parametros e on e.tipo = 'EstadoDevolucion' and e.valor = cast(p.estado as varchar) " +
                 "where (@p0 = '' or d.codigodocumento = @p0) and (@p1 = 0 or d.idarchivo = @p1) and (@p2 = 0 or p.idusuario = @p2) " +
-                "and (@p3 = 0 or u.idarea = @p3) and (@p4 = 0 or ar.idgerencia = @p4) and " + estado + " order by p.idprestamo",
+                "and (@p3 = 0 or u.idarea = @p3) and (@p4 = 0 or ar.idgerencia = @p4) and " + estado + " order by p.idprestamo desc",
                 obj.CodigoDocumento ?? string.Empty, obj.IdArchivo, obj.IdUsuario, obj.IdArea, obj.IdGerencia, obj.IdEstado);
         }
     }
@@ -156,6 +156,7 @@ namespace Caltavan.SGCPD.BL
             obj.IdDocumento_Temp = Guid.NewGuid();
             obj.CodigoDocumento = idTramite.ToString();
             obj.Fecha = fecha;
+            obj.UbicacionFisica = string.Empty;
             InsertarDocumentosArchivo(obj);
         }
 
@@ -180,7 +181,7 @@ namespace Caltavan.SGCPD.BL
                 "select a.idasignacion as \"IdAsignacion\", a.idprestamo as \"IdPrestamo\", a.idusuarioorigen as \"IdUsuarioOrigen\", d.codigodocumento as \"CodigoDocumento\", " +
                 "d.descripcion as \"Documento\", o.nombre as \"UsuarioOrigen\", a.comentario as \"Comentario\", to_char(a.fecha, 'DD/MM/YYYY') as \"Fecha\" " +
                 "from asignacion a join prestamo p on p.idprestamo = a.idprestamo join documentosarchivo d on d.iddocumento = p.iddocumento " +
-                "join usuarios o on o.idusuario = a.idusuarioorigen where a.estado = '1' and a.idusuario = @p0 and d.descripcion ilike @p1 order by a.idasignacion",
+                "join usuarios o on o.idusuario = a.idusuarioorigen where a.estado = '1' and a.idusuario = @p0 and d.descripcion ilike @p1 order by a.idasignacion desc",
                 idUsuario, palabra);
         }
 
@@ -231,6 +232,16 @@ namespace Caltavan.SGCPD.BL
         {
             Db.Ejecutar("insert into documentoadjunto_temp values (@p0, @p1, @p2, @p3, (select coalesce(max(iddocumentoadjunto), 0) + 1 from documentoadjunto_temp), @p4)",
                 obj.IdDocumento_Temp, obj.Ruta, obj.NombreArchivo, obj.NombreInterno, obj.IdDocumento);
+        }
+
+        public List<DocumentoAdjunto_Temp> ListarDocumentoAdjunto_Temp(Guid idDocumento_Temp)
+        {
+            return Db.Lista<DocumentoAdjunto_Temp>("select * from documentoadjunto_temp where iddocumento_temp = @p0 order by iddocumentoadjunto", idDocumento_Temp);
+        }
+
+        public DocumentoAdjunto_Temp TraerDocumentoAdjunto_Temp(int idDocumentoAdjunto)
+        {
+            return Db.Uno<DocumentoAdjunto_Temp>("select * from documentoadjunto_temp where iddocumentoadjunto = @p0", idDocumentoAdjunto);
         }
 
         public void EliminarDocumentoAdjunto_Temp(int idDocumentoAdjunto)
