@@ -205,11 +205,11 @@ public partial class ExpedientesGLC_Form : System.Web.UI.Page
             objSolicitud.IdArchivo = 1;
             objSolicitud.IdGerencia = Convert.ToInt32(ddlGerencia.SelectedValue);
             objSolicitud.IdSolicitud = 0;
-            objSolicitud.IdTramite = Convert.ToInt32(item.Split('|')[5]);
+            objSolicitud.IdTramite = Convert.ToInt32(item.Split('|')[4]);
             objSolicitud.IdUsuario = Convert.ToInt32(ddlUsuarios.SelectedValue);
             objSolicitud.Usuario = Util.TraerUsuario().Usuario;
-            objSolicitud.codigoDocumento = System.Web.HttpUtility.HtmlDecode(item.Split('|')[6]);
-            objSolicitud.ubicacionFisica = System.Web.HttpUtility.HtmlDecode(item.Split('|')[7]);
+            objSolicitud.codigoDocumento = System.Web.HttpUtility.HtmlDecode(item.Split('|')[5]);
+            objSolicitud.ubicacionFisica = System.Web.HttpUtility.HtmlDecode(item.Split('|')[6]);
 
             new SolicitudBL().InsertarSolicitud(objSolicitud);
         }

@@ -40,11 +40,11 @@ namespace Caltavan.SGCPD.BL
             return ds;
         }
 
-        /// <summary>The archive's documents of that gerencia and tipo, of that cartera (0: any), whose debtor (the description) starts with the letter ('%': any) and contains the text.</summary>
+        /// <summary>The archive's documents of that gerencia and tipo, of that cartera (0: any), whose debtor (the description, names first) starts with the letter ('%': any) and contains the text.</summary>
         public DataTable BuscarExpedientesGLC(int idGerencia, int idTipoDocumento, int idCartera, string deudor, string letra)
         {
             return Db.Tabla(
-                "select d.iddocumento as \"IdDocumento\", d.descripcion as \"Descripcion\", d.anho as \"Anho\", c.descripcion as \"Cartera\", d.descripcion as \"Nombres\", " +
+                "select d.iddocumento as \"IdDocumento\", d.descripcion as \"Descripcion\", d.anho as \"Anho\", c.descripcion as \"Cartera\", split_part(d.descripcion, ' - ', 1) as \"Nombres\", " +
                 "e.descripcion as \"Estado\", d.idtramite as \"IdTramite\", d.codigodocumento as \"CodigoDocumento\", d.ubicacionfisica as \"UbicacionFisica\" " +
                 "from documentosarchivo d left join parametros c on c.tipo = 'Cartera' and c.valor = cast(d.idcartera as varchar) " +
                 "left join parametros e on e.tipo = 'EstadoArchivo' and e.valor = cast(d.estado as varchar) " +
