@@ -20,6 +20,7 @@ setup() {
 
 build() {
     dotnet build src/SGCPD.csproj -nologo -v q
+    dotnet build stubs/SqlServer -nologo -v q
     if [ -d tests/SGCPD.Tests ]; then dotnet build tests/SGCPD.Tests -nologo -v q; fi
 }
 
@@ -45,6 +46,8 @@ start() {
     stop
     mkdir -p "$RUN" /tmp/sgcpd/adjuntos /tmp/sgcpd/correo
     databases
+    setsid dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll >"$RUN/sqlserver.log" 2>&1 &
+    echo $! >"$RUN/sqlserver.pid"
     setsid fastcgi-mono-server4 /applications=/:"$ROOT/src/" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
     echo $! >"$RUN/fastcgi.pid"
     setsid nginx -p "$ROOT/" -c "$ROOT/nginx.conf" >"$RUN/nginx.log" 2>&1 &
@@ -61,7 +64,7 @@ start() {
 }
 
 stop() {
-    for f in "$RUN/nginx.pid.start" "$RUN/fastcgi.pid"; do
+    for f in "$RUN/nginx.pid.start" "$RUN/fastcgi.pid" "$RUN/sqlserver.pid"; do
         if [ -f "$f" ]; then
             kill -- -"$(cat "$f")" 2>/dev/null || true
             rm -f "$f"

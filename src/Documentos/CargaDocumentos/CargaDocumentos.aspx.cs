@@ -71,7 +71,7 @@ public partial class Prestamos_CargaDocumentos : System.Web.UI.Page
             {
                 fileInfo = new System.IO.FileInfo(file);
                 fileName = Guid.NewGuid().ToString().Replace("-", "") + fileInfo.Extension;
-                newFilePath = txtRuta.Text + "\\" + fileName;
+                newFilePath = System.IO.Path.Combine(txtRuta.Text, fileName);
                 CodAdjuntos = fileInfo.Name;
                 query = "Insert Into " + tblTemp_Adjuntos;
                 query += "  select @IdDocumentoTemp,@Ruta,@NombreArchivo,@NombreInterno,'{0}','{1}'";
@@ -190,7 +190,7 @@ public partial class Prestamos_CargaDocumentos : System.Web.UI.Page
             query +=" Numero, Estado, IdTipoDocumento, IdTipoProceso, Anho, IdDocumentoTemp, CodigoDocumento, ";
             query +=" Fecha, IdCartera, UbicacionFisica ) Select  ";
             query += "  IDDOCUMENTO,IDARCHIVO,IDGERENCIA,IDAREA,IDTRAMITE,DESCRIPCION, ";
-            query +=" NUMERO,ESTADO,IDTIPODOCUMENTO,IDTIPOPROCESO,ANHO,IDDOCUMENTOTEMP,IDDOCUMENTO, ";
+            query +=" NUMERO,ESTADO,IDTIPODOCUMENTO,IDTIPOPROCESO,ANHO,IDDOCUMENTOTEMP,CODIGODOCUMENTO, ";
             query +=" FECHA, IDCARTERA, UBICACIONFISICA From {0} ";
             query = string.Format(query, tblTemp);
             ExecuteCommand(query);
