@@ -36,7 +36,7 @@ public class AtenderSolicitudesTests
         Assert.Equal(2, WebForm.Scalar($"select estado from documentosarchivo where codigodocumento = '{codigo}'"));
         Assert.Equal("1|1", WebForm.Scalar($"select concat_ws('|', p.idusuario, p.estado) from prestamo p join documentosarchivo d using (iddocumento) where p.idsolicitud = {id} and d.codigodocumento = '{codigo}'"));
         Assert.Contains(WebForm.Mails(since), m => m.Contains("To: jperez@sgcpd.local") && m.Contains(descripcion));
-        Assert.DoesNotContain(">" + id + "<", web.Html);
+        Assert.DoesNotMatch($@"<tr[^>]*>\s*<td>{id}</td>", web.Html);
     }
 
     [Fact]
