@@ -79,7 +79,7 @@ class Session(NetworkStream stream, string postgres)
     /// <summary>Sends a tabular result (type 0x04) in packets of at most 4096 bytes.</summary>
     private void Send(byte[] payload)
     {
-        for (int offset = 0; offset < payload.Length || offset == 0; offset += 4088)
+        for (int offset = 0; offset < payload.Length; offset += 4088)
         {
             int size = Math.Min(4088, payload.Length - offset);
             byte[] packet = new byte[size + 8];
@@ -89,7 +89,6 @@ class Session(NetworkStream stream, string postgres)
             packet[6] = ++packetId;
             Array.Copy(payload, offset, packet, 8, size);
             stream.Write(packet);
-            if (size == 0) break;
         }
     }
 

@@ -40,13 +40,14 @@ public class WebForm
         {
             fields[Name(value.Key)] = value.Value;
         }
-        if (button != null && Regex.IsMatch(Html, "type=\"image\" name=\"" + Regex.Escape(Name(button)) + "\""))
+        string pressed = button == null ? null : Name(button);
+        if (pressed != null && Regex.IsMatch(Html, "type=\"image\" name=\"" + Regex.Escape(pressed) + "\""))
         {
-            fields[Name(button) + ".x"] = fields[Name(button) + ".y"] = "1";
+            fields[pressed + ".x"] = fields[pressed + ".y"] = "1";
         }
-        else if (button != null)
+        else if (pressed != null)
         {
-            fields[Name(button)] = "x";
+            fields[pressed] = "x";
         }
         if (target != null)
         {
