@@ -86,6 +86,8 @@ public class DocumentosSTDTests
         Assert.Contains(">solicitud.pdf</a>", web.Html);
         Assert.Contains(">anexo.pdf</a>", web.Html);
         Assert.DoesNotContain("voucher.pdf", web.Html);
+        string link = Regex.Match(web.Html, "href=\"([^\"]+)\"[^>]*>anexo.pdf</a>").Groups[1].Value;
+        Assert.Equal("STD 5001/anexo.pdf\n", new WebForm().Get(link).Html);
         Assert.Contains("window.close();", web.Post(button: "btn_Delete").Html);
     }
 }
