@@ -49,36 +49,22 @@ public class PrestamoTests
         Assert.Equal(3, WebForm.Scalar($"select estado from prestamo where idprestamo = {id}"));
     }
 
-    [Fact]
-    public void NewHolderAcceptsAReassignment()
+    [Theory]
+    [InlineData("btnConfirmar", "2", "3|2", "aceptada")]
+    [InlineData("btnCancelar", "3", "1|1", "rechazada")]
+    public void NewHolderAcceptsOrRejectsAReassignment(string button, string asignacion, string prestamoEstadoUsuario, string word)
     {
         DateTime since = DateTime.UtcNow.AddSeconds(-1);
         string prestamo = Loan(1, 2);
         string id = Reassignment(prestamo);
         WebForm web = WebForm.SignIn("lrojas", "AceptarAsignacion.aspx");
 
-        web.Check("gvw_Datos", id).Post(null, "btnConfirmar");
+        web.Check("gvw_Datos", id).Post(null, button);
 
         Assert.Contains("Registro actualizado correctamente", web.Alerts());
-        Assert.Equal("2", WebForm.Scalar($"select estado from asignacion where idasignacion = {id}"));
-        Assert.Equal("3|2", WebForm.Scalar($"select concat_ws('|', estado, idusuario) from prestamo where idprestamo = {prestamo}"));
-        Assert.Contains(WebForm.Mails(since), m => m.Contains("To: jperez@sgcpd.local") && m.Contains("aceptada"));
-    }
-
-    [Fact]
-    public void NewHolderRejectsAReassignment()
-    {
-        DateTime since = DateTime.UtcNow.AddSeconds(-1);
-        string prestamo = Loan(1, 2);
-        string id = Reassignment(prestamo);
-        WebForm web = WebForm.SignIn("lrojas", "AceptarAsignacion.aspx");
-
-        web.Check("gvw_Datos", id).Post(null, "btnCancelar");
-
-        Assert.Contains("Registro actualizado correctamente", web.Alerts());
-        Assert.Equal("3", WebForm.Scalar($"select estado from asignacion where idasignacion = {id}"));
-        Assert.Equal("1|1", WebForm.Scalar($"select concat_ws('|', estado, idusuario) from prestamo where idprestamo = {prestamo}"));
-        Assert.Contains(WebForm.Mails(since), m => m.Contains("To: jperez@sgcpd.local") && m.Contains("rechazada"));
+        Assert.Equal(asignacion, WebForm.Scalar($"select estado from asignacion where idasignacion = {id}"));
+        Assert.Equal(prestamoEstadoUsuario, WebForm.Scalar($"select concat_ws('|', estado, idusuario) from prestamo where idprestamo = {prestamo}"));
+        Assert.Contains(WebForm.Mails(since), m => m.Contains("To: jperez@sgcpd.local") && m.Contains(word));
     }
 
     [Fact]
