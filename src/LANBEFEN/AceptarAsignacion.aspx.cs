@@ -61,7 +61,10 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
 
             if (myCheckBox.Checked)
             {
-                ItemsSeleccionados.Add(item);
+                if (!ItemsSeleccionados.Contains(item))
+                {
+                    ItemsSeleccionados.Add(item);
+                }
             }
             else
             {

@@ -58,7 +58,10 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
             string idusuario = gvr.Cells[0].Text + "|" + gvr.Cells[7].Text;
             if (objCheckBox.Checked == true)
             {
-                ItemsSeleccionados.Add(idusuario);
+                if (!ItemsSeleccionados.Contains(idusuario))
+                {
+                    ItemsSeleccionados.Add(idusuario);
+                }
             }
             else
             {
@@ -186,6 +189,7 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
             catch (Exception ex)
             {
                 error = true;
+                continue;
             }
             try
             {
@@ -206,7 +210,10 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
         {
             Mensaje.MessageBoxRedirect("Hubo un error enviando el mail", this, "ReasignarPrestamo.aspx");
         }
-        Mensaje.MessageBox("Reasignacion realizada con exito", this);
+        if (!error)
+        {
+            Mensaje.MessageBox("Reasignacion realizada con exito", this);
+        }
         CargarData();
         ItemsSeleccionados.Clear();
     }
