@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 
@@ -68,6 +69,24 @@ public class CargaDocumentosTests
             Assert.Equal(archivo.Split('.')[0] + " " + codigo, File.ReadAllText(ruta));
         }
         Assert.Equal(0L, WebForm.Scalar("select count(*) from information_schema.tables where table_name like 'imp\\_%'"));
+    }
+
+    [Fact]
+    public void FailedCompletionIsNotShownAsSuccess()
+    {
+        string codigo = new Random().Next(5000000, 9000000).ToString();
+        byte[] excel = Excel(
+            [1, 1, 1, 1, 0, "Repetido " + codigo, "N-1", 1, 1, 1, 2024, "0", codigo, new DateTime(2024, 2, 3), 0, "Caja C-1"],
+            [1, 1, 1, 1, 0, "Repetido " + codigo, "N-2", 1, 1, 1, 2024, "0", codigo, new DateTime(2024, 2, 3), 0, "Caja C-2"]);
+        WebForm web = WebForm.SignIn("mgarcia", "CargaDocumentos.aspx");
+        web.Post(button: "btnCargar", file: ("fupExcel", "documentos.xls", excel));
+        string tabla = Regex.Match(web.Post(button: "btnMigrar").Alerts().Single(), @"IMP_\w+").Value;
+
+        web.Post(button: "btnCompletar");
+
+        Assert.Equal(new[] { "Ocurrio un error migrando los datos" }, web.Alerts());
+        Assert.Equal(0L, WebForm.Scalar($"select count(*) from documentosarchivo where codigodocumento = '{codigo}'"));
+        WebForm.Scalar($"drop table {tabla}, {tabla}_Adjuntos");
     }
 
     [Fact]

@@ -165,10 +165,12 @@ public partial class Prestamos_CargaDocumentos : System.Web.UI.Page
     }
     protected void btnCompletar_Click(object sender, EventArgs e)
     {
-        CompleteMigration();
-        Mensaje.MessageBoxRedirectNoAnthem("Datos importados exitosamente...", this, "CargaDocumentos.aspx");
+        if (CompleteMigration())
+        {
+            Mensaje.MessageBoxRedirectNoAnthem("Datos importados exitosamente...", this, "CargaDocumentos.aspx");
+        }
     }
-    private void CompleteMigration()
+    private bool CompleteMigration()
     {
         try
         {
@@ -207,11 +209,13 @@ public partial class Prestamos_CargaDocumentos : System.Web.UI.Page
             ExecuteCommand(query);
             query = string.Format(" drop table {0}  ", tblTemp); 
             ExecuteCommand(query);
+            return true;
 
         }
         catch (Exception ex)
         {
             Mensaje.MessageBoxNoAnthem("Ocurrio un error migrando los datos", this);
+            return false;
         }
     }
 }
