@@ -24,6 +24,7 @@ public class DocumentosTests
         }, "Button1");
 
         Assert.Contains("Registro insertado correctamente", web.Alerts());
+        Assert.Contains("window.location.href='RegistrarDocumentos.aspx'", web.Html);
         Assert.Equal($"3|7|4|5020|ZAVALA ROJAS MARIO - deuda|200-2024|1|3|2|2024|{guid}|{DateTime.Today:yyyy-MM-dd}|2|Caja 20", WebForm.Scalar(
             "select concat_ws('|', idarchivo, idgerencia, idempresa, idtramite, descripcion, numero, estado, idtipodocumento, idtipoproceso, anho, " +
             $"iddocumentotemp, fecha::date, idcartera, ubicacionfisica) from documentosarchivo where codigodocumento = '{codigo}'"));

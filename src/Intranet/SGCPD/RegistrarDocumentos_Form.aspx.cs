@@ -367,7 +367,7 @@ public partial class RegistrarDocumentos_Form : System.Web.UI.Page
             if (modoForm == Modo.Insertar)
             {
                 objDocumentosArchivoBL.InsertarDocumentosArchivo(LeerEntidad());
-                Mensaje.MessageBox(Constantes.TraerMensajeInsercion(), this);
+                Mensaje.MessageBoxRedirect(Constantes.TraerMensajeInsercion(), this, "RegistrarDocumentos.aspx");
             }
             if (modoForm == Modo.Editar)
             {
