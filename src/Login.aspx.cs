@@ -19,6 +19,12 @@ public partial class Login_Form : Page
             return;
         }
         Session["User"] = objUsuario;
-        Response.Redirect(Request.QueryString["ReturnUrl"] ?? "SolicitudPrestamo.aspx");
+        string returnUrl = Request.QueryString["ReturnUrl"];
+        Uri destino;
+        if (returnUrl == null || !Uri.TryCreate(Request.Url, returnUrl, out destino) || destino.Authority != Request.Url.Authority)
+        {
+            returnUrl = "SolicitudPrestamo.aspx";
+        }
+        Response.Redirect(returnUrl);
     }
 }
