@@ -16,11 +16,11 @@ public class PrestamoTests
         return web.Check("gvw_Datos", id).Post(target: "gvw_Datos", argument: "Page$2").Post(target: "gvw_Datos", argument: "Page$1").Check("gvw_Datos", id);
     }
 
-    /// <summary>A pending reassignment of the loan from jperez to lrojas; returns its number.</summary>
-    private static string Reassignment(string idPrestamo)
+    /// <summary>A pending reassignment (or that many) of the loan from jperez to lrojas; returns its number.</summary>
+    private static string Reassignment(string idPrestamo, int count = 1)
     {
         return WebForm.Scalar("insert into asignacion (idprestamo, idusuario, idusuarioorigen, estado, fecha, comentario) " +
-            $"values ({idPrestamo}, 2, 1, '1', now(), 'Para revision') returning idasignacion").ToString();
+            $"select {idPrestamo}, 2, 1, '1', now(), 'Para revision' from generate_series(1, {count}) returning idasignacion").ToString();
     }
 
     [Fact]
@@ -67,7 +67,7 @@ public class PrestamoTests
     public void NewHolderAcceptsOrRejectsAReassignment(string button, string asignacion, string prestamoEstadoUsuario, string word)
     {
         DateTime since = DateTime.UtcNow.AddSeconds(-1);
-        WebForm.Scalar($"insert into asignacion (idprestamo, idusuario, idusuarioorigen, estado, fecha, comentario) select {Loan(1, 2)}, 2, 1, '1', now(), 'Otra' from generate_series(1, 10)");
+        Reassignment(Loan(1, 2), 10);
         string prestamo = Loan(1, 2);
         string id = Reassignment(prestamo);
         WebForm web = WebForm.SignIn("lrojas", "AceptarAsignacion.aspx");
