@@ -563,7 +563,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         ddltipoEmpresa.DataBind();
         ddltipoEmpresa_SelectedIndexChanged(null,null);
     }
-    private void cargartipobusquedda()
+    private void cargartipobusqueda()
     {
         ddlTipoBusqueda.Items.Clear();
         ListItem item1 = new ListItem();      
@@ -604,7 +604,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
     }
     protected void ddltipoEmpresa_SelectedIndexChanged(object sender, EventArgs e)
     {       
-        cargartipobusquedda();        
+        cargartipobusqueda();        
     }
     protected void btnCancelar_Click(object sender, EventArgs e)
     {

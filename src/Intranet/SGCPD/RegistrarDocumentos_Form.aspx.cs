@@ -50,7 +50,7 @@ public partial class RegistrarDocumentos_Form : System.Web.UI.Page
                 if (Page.Request.QueryString["from"] != null) {
                     if (!Page.Request.QueryString["from"].ToString().ToLower().Equals("consultadocumentos"))
                     {
-                        modoVisualizaixion();
+                        modoVisualizacion();
                     }
                 }
             }
@@ -65,7 +65,7 @@ public partial class RegistrarDocumentos_Form : System.Web.UI.Page
     #endregion
 
     #region Metodos
-    private void modoVisualizaixion()
+    private void modoVisualizacion()
     {
         ddlGerencia.Enabled = false;
         ddlArea.Enabled = false;

@@ -376,7 +376,7 @@ public partial class ImportarDocumentosSTD_Form : System.Web.UI.Page
         ddltipoEmpresa_SelectedIndexChanged(null, null);
     }
 
-    private void cargartipobusquedda()
+    private void cargartipobusqueda()
     {
         ddlTipoBusqueda.Items.Clear();
         ListItem itemDescripcion = new ListItem();
@@ -419,7 +419,7 @@ public partial class ImportarDocumentosSTD_Form : System.Web.UI.Page
 
     protected void ddltipoEmpresa_SelectedIndexChanged(object sender, EventArgs e)
     {
-        cargartipobusquedda();
+        cargartipobusqueda();
     }
 
     protected void btnCancelar_Click(object sender, EventArgs e)
