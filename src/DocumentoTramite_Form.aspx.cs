@@ -55,8 +55,8 @@ public partial class DocumentoTramite_Form : System.Web.UI.Page
         String strCod;
 
         int i;
-        String NroRuc = string.Empty;
-        String Razon = string.Empty;
+        String idTramite = string.Empty;
+        String asunto = string.Empty;
         String Ges = string.Empty;
         i = 0;
 
@@ -68,8 +68,8 @@ public partial class DocumentoTramite_Form : System.Web.UI.Page
                 try
                 {
                     strCod = gvw_Datos.Rows[i].Cells[1].Text;
-                    NroRuc = gvw_Datos.Rows[i].Cells[2].Text;
-                    Razon = HttpUtility.HtmlDecode(gvw_Datos.Rows[i].Cells[3].Text);
+                    idTramite = gvw_Datos.Rows[i].Cells[2].Text;
+                    asunto = HttpUtility.HtmlDecode(gvw_Datos.Rows[i].Cells[3].Text);
                 }
                 catch (Exception ex)
                 {
@@ -79,7 +79,7 @@ public partial class DocumentoTramite_Form : System.Web.UI.Page
             }
         }
 
-        Anthem.Manager.RegisterStartupScript(this.GetType(), "_close_", "window.opener.document.aspnetForm." + "ctl00_ContentPlaceHolder1_txtDescripcion" + ".value="+ "'" + HttpUtility.JavaScriptStringEncode(Razon) + "'" + ";window.opener.document.aspnetForm." + "ctl00_ContentPlaceHolder1_txtIdTramite" + ".value=" + "'" + HttpUtility.JavaScriptStringEncode(NroRuc) + "'" + ";window.close();", true);
+        Anthem.Manager.RegisterStartupScript(this.GetType(), "_close_", "window.opener.document.aspnetForm." + "ctl00_ContentPlaceHolder1_txtDescripcion" + ".value="+ "'" + HttpUtility.JavaScriptStringEncode(asunto) + "'" + ";window.opener.document.aspnetForm." + "ctl00_ContentPlaceHolder1_txtIdTramite" + ".value=" + "'" + HttpUtility.JavaScriptStringEncode(idTramite) + "'" + ";window.close();", true);
 
     }
 

@@ -365,13 +365,13 @@ public class DocumentosSTD_Form : System.Web.UI.Page
 
         int intproceso = Convert.ToInt32(ddlProcesoSTD.SelectedValue) ;
         String strnumeroregistro = txtNroRegistro.Text;
-        String strnumerodoc = txtNroDocInterno.Text;
-        String strdocinterno = txtNroDocExterno.Text;
+        String strdocinterno = txtNroDocInterno.Text;
+        String strdocexterno = txtNroDocExterno.Text;
         String strasunto = txtAsuntoSumilla.Text.ToUpper();
         String strcodigo = txtCodigoBarras.Text;
         string idestado = ddlEstadoDocumentoSTD.SelectedValue;
-        int intTotalRegistro = objTramite.NumReg(intArea, intUsuario, intproceso, strnumeroregistro, strnumerodoc,
-                                                strdocinterno, intPrioridad, idempresa, strasunto.ToString(), strcodigo,
+        int intTotalRegistro = objTramite.NumReg(intArea, intUsuario, intproceso, strnumeroregistro, strdocinterno,
+                                                strdocexterno, intPrioridad, idempresa, strasunto.ToString(), strcodigo,
                                                 strFechaDesde, strFechaHasta, idestado);
 
         lblTotalPaginas.Text = CalculateTotalPages(intTotalRegistro).ToString();
@@ -405,8 +405,8 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         int intStartRowIndex = (currentPageNumber * 10) - 9;
         int intEndRowIndex = currentPageNumber * 10;
 
-        gvw_Datos.DataSource = objTramite.ListarBusqueda(intArea, intUsuario, intproceso, strnumeroregistro, strnumerodoc,
-                                                          strdocinterno, intPrioridad, idempresa, strasunto.ToString(), strcodigo,
+        gvw_Datos.DataSource = objTramite.ListarBusqueda(intArea, intUsuario, intproceso, strnumeroregistro, strdocinterno,
+                                                          strdocexterno, intPrioridad, idempresa, strasunto.ToString(), strcodigo,
                                                           strFechaDesde, strFechaHasta, idestado, intStartRowIndex, intEndRowIndex);
         gvw_Datos.DataBind();
 
@@ -496,16 +496,16 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         foreach (String item in ItemsSeleccionados)
         {
             int intIdTramite = Convert.ToInt32(Server.HtmlDecode(item.Split('|')[0]));
-            String strUsuario = Server.HtmlDecode(item.Split('|')[1]);
+            String strAsunto = Server.HtmlDecode(item.Split('|')[1]);
             String strNumero = Server.HtmlDecode(item.Split('|')[2]);
 
             DateTime datFecha = DateTime.Now;
 
-            objDocArchivoBL.RevisarDocSTD(intIdTramite, strUsuario, strNumero, datFecha);
+            objDocArchivoBL.RevisarDocSTD(intIdTramite, strAsunto, strNumero, datFecha);
 
             Solicitud objSolicitud = new Solicitud();
             objSolicitud.ArchivoAdjunto = String.Empty;
-            objSolicitud.Descripcion = strUsuario;
+            objSolicitud.Descripcion = strAsunto;
             objSolicitud.Estado = 1;
             objSolicitud.Fecha = datFecha;
             objSolicitud.IdArchivo = 1;

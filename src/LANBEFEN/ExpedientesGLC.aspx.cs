@@ -180,9 +180,9 @@ public partial class ExpedientesGLC_Form : System.Web.UI.Page
         int idtipodocumento = Convert.ToInt32(ddlTipoDocumento.SelectedValue);
         int idcartera = Convert.ToInt32(ddlCartera.SelectedValue);
         string letra = ddlLetra.SelectedValue;
-        string codigodocumento = txtDeudor.Text.Trim();
+        string deudor = txtDeudor.Text.Trim();
 
-        gvw_Datos.DataSource = new SolicitudBL().BuscarExpedientesGLC(idgerencia,idtipodocumento,idcartera,codigodocumento,letra);
+        gvw_Datos.DataSource = new SolicitudBL().BuscarExpedientesGLC(idgerencia,idtipodocumento,idcartera,deudor,letra);
         gvw_Datos.DataBind();
     }
     protected void btnRegistrar_Click(object sender, EventArgs e)

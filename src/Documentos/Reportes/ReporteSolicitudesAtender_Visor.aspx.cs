@@ -16,10 +16,10 @@ public partial class Prestamos_Reportes_ReporteSolicitudesAtenderVisor : System.
 
 		if (!IsPostBack)
 		{
-			int ddl_Tipo=1;
-			int ddl_Usuario = Convert.ToInt32(Page.Request.QueryString["IdUsuario"].ToString());
-			int ddl_Archivo = Convert.ToInt32(Page.Request.QueryString["IdArchivo"].ToString());
-			DataSet ds = new SolicitudBL().ListarSolicitudParaAtender(ddl_Tipo, ddl_Usuario, ddl_Archivo);
+			int tipo=1;
+			int idUsuario = Convert.ToInt32(Page.Request.QueryString["IdUsuario"].ToString());
+			int idArchivo = Convert.ToInt32(Page.Request.QueryString["IdArchivo"].ToString());
+			DataSet ds = new SolicitudBL().ListarSolicitudParaAtender(tipo, idUsuario, idArchivo);
 			Microsoft.Reporting.WebForms.ReportDataSource reportDataSource = new Microsoft.Reporting.WebForms.ReportDataSource(
 			   "dsConsultaSol_SGCPDp_ListarSolicitudParaAtender", ds.Tables[0]);
 			this.ReportViewer1.LocalReport.DataSources.Clear();

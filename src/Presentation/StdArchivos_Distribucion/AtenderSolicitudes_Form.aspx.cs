@@ -168,12 +168,12 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             }
             if (ItemsSeleccionados.Count > 1)
             {
-                List<String> objNroSol = new List<string>();
+                List<String> objSolicitantes = new List<string>();
                 foreach (string item in ItemsSeleccionados)
                 {
-                    if (!objNroSol.Contains(item.Split('|')[0]))
+                    if (!objSolicitantes.Contains(item.Split('|')[0]))
                     {
-                        objNroSol.Add(item.Split('|')[0]);
+                        objSolicitantes.Add(item.Split('|')[0]);
                     }
                     if (item.Split('|')[1].Trim().Equals(string.Empty))
                     {
@@ -181,7 +181,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                         return;
                     }
                 }
-                if(objNroSol.Count > 1)
+                if(objSolicitantes.Count > 1)
                 {
                     Mensaje.MessageBox("Los registros seleccionados deben pertenecer al mismo solicitante", this);
                     return;
@@ -294,30 +294,30 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             string vIdSolicitud = string.Empty;
             string vRuta = string.Empty;
             string idUsuario = string.Empty;
-            string codDocumento = string.Empty;
+            string idTramite = string.Empty;
             string desTramiteDoc = string.Empty;
             try
             {
                 vIdSolicitud = gvw_Datos.Rows[Convert.ToInt32(e.CommandArgument)].Cells[0].Text;
                 vRuta = gvw_Datos.Rows[Convert.ToInt32(e.CommandArgument)].Cells[5].Text;
                 idUsuario = gvw_Datos.Rows[Convert.ToInt32(e.CommandArgument)].Cells[14].Text;
-                codDocumento = gvw_Datos.Rows[Convert.ToInt32(e.CommandArgument)].Cells[3].Text;
+                idTramite = gvw_Datos.Rows[Convert.ToInt32(e.CommandArgument)].Cells[3].Text;
                 desTramiteDoc = gvw_Datos.Rows[Convert.ToInt32(e.CommandArgument)].Cells[4].Text;
             }
             catch (Exception ex)
             {
                 vIdSolicitud = "0";
                 vRuta = "0";
-                codDocumento = "0";
+                idTramite = "0";
             }
             switch (e.CommandName)
             {
                 case "Select":
-                    Anthem.Manager.RegisterStartupScript(GetType(), "pop", string.Format("javascript:openDocumentos('{0}');", codDocumento), true);
+                    Anthem.Manager.RegisterStartupScript(GetType(), "pop", string.Format("javascript:openDocumentos('{0}');", idTramite), true);
                     break;
                 case "Delete":
                     lblNroSol.Text = vIdSolicitud;
-                    values.Value = vIdSolicitud + "|" + idUsuario + "|" + codDocumento + "|" + Server.HtmlDecode(desTramiteDoc);
+                    values.Value = vIdSolicitud + "|" + idUsuario + "|" + idTramite + "|" + Server.HtmlDecode(desTramiteDoc);
                     pnlDenegar.Visible = true;
                     pnlDenegar.UpdateAfterCallBack = true;
                     break;
@@ -368,18 +368,18 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             try
             {
                 pMensaje = txtMessage.Text;
-                string codDocumento = values.Value.Split(('|'))[2];
+                string idTramite = values.Value.Split(('|'))[2];
                 string desTramiteDoc = values.Value.Split(('|'))[3];
                 string idUsuario = values.Value.Split(('|'))[1];
                 
                 vIdSolicitud = values.Value.Split(('|'))[0];
-                if (codDocumento == "0")
+                if (idTramite == "0")
                 {
                     pMensaje = "La solicitud del expediente [" + desTramiteDoc + "] ha sido rechazado. \r" + pMensaje;
                 }
                 else
                 {
-                    pMensaje = "La solicitud del registro [" + codDocumento + "] ha sido rechazado. \r" + pMensaje;
+                    pMensaje = "La solicitud del registro [" + idTramite + "] ha sido rechazado. \r" + pMensaje;
                 }
                 Util.SendMail(Convert.ToInt32(idUsuario), Constantes.DenegarMensaje(), pMensaje);
                 correoEnviado = true;

@@ -55,17 +55,17 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
         GridViewRow gvr = objCheckBox.NamingContainer as GridViewRow;
         if (objCheckBox != null)
         {
-            string idusuario = gvr.Cells[0].Text + "|" + gvr.Cells[7].Text;
+            string item = gvr.Cells[0].Text + "|" + gvr.Cells[7].Text;
             if (objCheckBox.Checked == true)
             {
-                if (!ItemsSeleccionados.Contains(idusuario))
+                if (!ItemsSeleccionados.Contains(item))
                 {
-                    ItemsSeleccionados.Add(idusuario);
+                    ItemsSeleccionados.Add(item);
                 }
             }
             else
             {
-                ItemsSeleccionados.Remove(idusuario);
+                ItemsSeleccionados.Remove(item);
             }
         }
     }
