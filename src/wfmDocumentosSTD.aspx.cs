@@ -371,7 +371,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         String strcodigo = txtCodigoBarras.Text;
         string idestado = ddlEstadoDocumentoSTD.SelectedValue;
         int intTotalRegistro = objTramite.NumReg(intArea, intUsuario, intproceso, strnumeroregistro, strdocinterno,
-                                                strdocexterno, intPrioridad, idempresa, strasunto.ToString(), strcodigo,
+                                                strdocexterno, intPrioridad, idempresa, strasunto, strcodigo,
                                                 strFechaDesde, strFechaHasta, idestado);
 
         lblTotalPaginas.Text = CalculateTotalPages(intTotalRegistro).ToString();
@@ -406,7 +406,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         int intEndRowIndex = currentPageNumber * 10;
 
         gvw_Datos.DataSource = objTramite.ListarBusqueda(intArea, intUsuario, intproceso, strnumeroregistro, strdocinterno,
-                                                          strdocexterno, intPrioridad, idempresa, strasunto.ToString(), strcodigo,
+                                                          strdocexterno, intPrioridad, idempresa, strasunto, strcodigo,
                                                           strFechaDesde, strFechaHasta, idestado, intStartRowIndex, intEndRowIndex);
         gvw_Datos.DataBind();
 
@@ -414,7 +414,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
 
     private Int32 CalculateTotalPages(Double totalRows)
     {
-        Int32 totalPages = Convert.ToInt32(Math.Ceiling(System.Convert.ToDouble(totalRows) / Convert.ToDouble(page_Size)));
+        Int32 totalPages = Convert.ToInt32(Math.Ceiling(totalRows / page_Size));
 
         return totalPages;
     }

@@ -140,7 +140,7 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
             try
             {
                 int IdUsuario = Convert.ToInt32(item.Split('|')[2]); 
-                Util.SendMail(Convert.ToInt32(IdUsuario), Constantes.AceptarSubject(), Constantes.AceptarMensaje());
+                Util.SendMail(IdUsuario, Constantes.AceptarSubject(), Constantes.AceptarMensaje());
             }
             catch (Exception)
             {
@@ -197,7 +197,7 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
             try
             {
                 int IdUsuario = Convert.ToInt32(item.Split('|')[2]);
-                Util.SendMail(Convert.ToInt32(IdUsuario), Constantes.RechazarSubject(), Constantes.RechazarMensaje());
+                Util.SendMail(IdUsuario, Constantes.RechazarSubject(), Constantes.RechazarMensaje());
             }
             catch (Exception)
             {

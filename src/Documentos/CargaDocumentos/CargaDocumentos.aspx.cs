@@ -112,7 +112,7 @@ public partial class Prestamos_CargaDocumentos : System.Web.UI.Page
             }
             string sNombreAnterior = System.Guid.NewGuid().ToString();
             System.IO.FileInfo fi = new System.IO.FileInfo(fupExcel.FileName);
-            if (fi.Extension.ToString().ToLower() != ".xls")
+            if (fi.Extension.ToLower() != ".xls")
             {
                 Mensaje.MessageBoxNoAnthem("El archivo no tiene extension XLS.", this);
                 return;

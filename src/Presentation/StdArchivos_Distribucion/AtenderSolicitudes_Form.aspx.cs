@@ -199,7 +199,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             {
                 if (((CheckBox)gvw_Datos.Rows[i].Cells[13].Controls[1]).Checked)
                 {
-                    nroSol = Convert.ToInt32(Convert.ToInt32(gvw_Datos.Rows[i].Cells[0].Text));
+                    nroSol = Convert.ToInt32(gvw_Datos.Rows[i].Cells[0].Text);
                     try
                     {
                         Solicitud objSolicitud = new Solicitud();
@@ -368,11 +368,11 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             try
             {
                 pMensaje = txtMessage.Text;
-                string idTramite = values.Value.Split(('|'))[2];
-                string desTramiteDoc = values.Value.Split(('|'))[3];
-                string idUsuario = values.Value.Split(('|'))[1];
+                string idTramite = values.Value.Split('|')[2];
+                string desTramiteDoc = values.Value.Split('|')[3];
+                string idUsuario = values.Value.Split('|')[1];
                 
-                vIdSolicitud = values.Value.Split(('|'))[0];
+                vIdSolicitud = values.Value.Split('|')[0];
                 if (idTramite == "0")
                 {
                     pMensaje = "La solicitud del expediente [" + desTramiteDoc + "] ha sido rechazado. \r" + pMensaje;

@@ -31,7 +31,7 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
         {
             ItemsSeleccionados = new List<string>();
             CargarCombos();
-            Caltavan.Comun.BE.Usuarios User = ((Caltavan.Comun.BE.Usuarios)HttpContext.Current.Session["User"]);
+            Usuarios User = (Usuarios)HttpContext.Current.Session["User"];
             if (ddlUsuario.Items.FindByValue(User.IdUsuario.ToString()) != null)
             {
                 ddlUsuario.Items.FindByValue(User.IdUsuario.ToString()).Selected = true;
@@ -51,7 +51,7 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
     }
     public void Check_Clicked(Object sender, EventArgs e)
     {
-        System.Web.UI.WebControls.CheckBox objCheckBox = (sender) as CheckBox;
+        CheckBox objCheckBox = sender as CheckBox;
         GridViewRow gvr = objCheckBox.NamingContainer as GridViewRow;
         if (objCheckBox != null)
         {
