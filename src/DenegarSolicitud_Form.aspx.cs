@@ -58,8 +58,6 @@ public partial class DenegarSolicitud_Form : System.Web.UI.Page
         try
         {           
 
-            objSolicitud = new Solicitud();
-
             objSolicitud = new SolicitudBL().TraerSolicitud(Convert.ToInt32(this.Page.Request.QueryString["Id"].ToString()));
             objSolicitud.Estado = 3;
             new SolicitudBL().ActualizarSolicitud(objSolicitud);

@@ -220,8 +220,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         CargarData();
         foreach (GridViewRow item in gvw_Datos.Rows)
         {
-            String result = String.Empty;
-            result = ItemsSeleccionados.Find(elemento => elemento.Split('|')[0].Equals(item.Cells[0].Text));
+            String result = ItemsSeleccionados.Find(elemento => elemento.Split('|')[0].Equals(item.Cells[0].Text));
             if (result != null && result != String.Empty)
             {
                 var chkrow = (item.FindControl("CheckBox1") as CheckBox);
@@ -437,8 +436,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         CargarData();
         foreach (GridViewRow item in gvw_Datos.Rows)
         {
-            String result = String.Empty;
-            result = ItemsSeleccionados.Find(elemento => elemento.Split('|')[0].Equals(item.Cells[0].Text));
+            String result = ItemsSeleccionados.Find(elemento => elemento.Split('|')[0].Equals(item.Cells[0].Text));
             if (result != null && result != String.Empty)
             {
                 var chkrow = (item.FindControl("CheckBox1") as CheckBox);
@@ -482,8 +480,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
 
     protected void btnRegistrar_Click(object sender, EventArgs e)
     {
-        int _contador = ItemsSeleccionados.Count;
-        if (_contador.Equals(0))
+        if (ItemsSeleccionados.Count.Equals(0))
         {
             Mensaje.MessageBox("Debe seleccionar por lo menos un elemento", this);
             return;
@@ -527,8 +524,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
     {
         // retrieve the row index stored in the 
         // CommandArgument property)
-        string idtramite = string.Empty;
-        idtramite = gvw_Datos.Rows[System.Convert.ToInt32(e.CommandArgument)].Cells[0].Text;
+        string idtramite = gvw_Datos.Rows[System.Convert.ToInt32(e.CommandArgument)].Cells[0].Text;
                                
         switch (e.CommandName)
         {
@@ -630,8 +626,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         CargarEmpresas();
         foreach (GridViewRow item in gvw_Empresas.Rows)
         {
-            String result = String.Empty;
-            result = ItemsSeleccionadosEmpresa.Find(elemento => elemento.Equals(item.Cells[0].Text));
+            String result = ItemsSeleccionadosEmpresa.Find(elemento => elemento.Equals(item.Cells[0].Text));
             if (result != null && result != String.Empty)
             {
                 var chkrow = (item.FindControl("CheckBox1") as CheckBox);

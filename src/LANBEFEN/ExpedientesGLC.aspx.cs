@@ -42,8 +42,7 @@ public partial class ExpedientesGLC_Form : System.Web.UI.Page
         //Check_Clicked mantenimiento de los ids.
         foreach (GridViewRow item in gvw_Datos.Rows)
         {
-            string value = string.Empty;
-            value = ItemsSeleccionados.Find(elemento => elemento.Split('|')[0].Equals(item.Cells[0].Text));
+            string value = ItemsSeleccionados.Find(elemento => elemento.Split('|')[0].Equals(item.Cells[0].Text));
 
             if (value != null && !value.Equals(string.Empty))
             {
@@ -187,8 +186,7 @@ public partial class ExpedientesGLC_Form : System.Web.UI.Page
     }
     protected void btnRegistrar_Click(object sender, EventArgs e)
     {
-        int count = ItemsSeleccionados.Count;
-        if (count.Equals(0))
+        if (ItemsSeleccionados.Count.Equals(0))
         {
             Mensaje.MessageBox("Debe seleccionar por lo menos un elemento", this);
             return;

@@ -128,8 +128,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                         return;
                     }
                     
-                    DocumentosArchivo objDocumentosArchivo = new DocumentosArchivo();
-                    objDocumentosArchivo = new DocumentosArchivoBL().TraerDocumentosArchivoxNumero(Server.HtmlDecode(gvr.Cells[6].Text));
+                    DocumentosArchivo objDocumentosArchivo = new DocumentosArchivoBL().TraerDocumentosArchivoxNumero(Server.HtmlDecode(gvr.Cells[6].Text));
                     int idArchivo = objDocumentosArchivo.IdArchivo;
                     if (idArchivo.Equals(0))
                     {
@@ -202,11 +201,9 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                     nroSol = Convert.ToInt32(gvw_Datos.Rows[i].Cells[0].Text);
                     try
                     {
-                        Solicitud objSolicitud = new Solicitud();
-                        DocumentosArchivo objDocumentosArchivo = new DocumentosArchivo();
-                        objSolicitud = new SolicitudBL().TraerSolicitud(nroSol);
+                        Solicitud objSolicitud = new SolicitudBL().TraerSolicitud(nroSol);
                         objSolicitud.codigoDocumento = (Server.HtmlDecode(gvw_Datos.Rows[i].Cells[6].Text).Trim().Equals(string.Empty) ? txtNroDocumento.Text : Server.HtmlDecode(gvw_Datos.Rows[i].Cells[6].Text).Trim()).Trim();
-                        objDocumentosArchivo = new DocumentosArchivoBL().TraerDocumentosArchivoxNumero(objSolicitud.codigoDocumento);
+                        DocumentosArchivo objDocumentosArchivo = new DocumentosArchivoBL().TraerDocumentosArchivoxNumero(objSolicitud.codigoDocumento);
                         objSolicitud.Estado = 2;
                         int idArchivo = objDocumentosArchivo.IdArchivo;
                         if (idArchivo.Equals(0))
@@ -390,8 +387,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             }
             try
             {
-                Solicitud objSolicitud = new Solicitud();
-                objSolicitud = new SolicitudBL().TraerSolicitud(Convert.ToInt32(vIdSolicitud));
+                Solicitud objSolicitud = new SolicitudBL().TraerSolicitud(Convert.ToInt32(vIdSolicitud));
                 objSolicitud.Estado = 3;
                 objSolicitud.MotivoRechazo = pMensaje;
                 new SolicitudBL().ActualizarSolicitud(objSolicitud);
