@@ -120,7 +120,7 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
             {
                 int IdPrestamo = Convert.ToInt32(item.Split('|')[1]);
                 Prestamo objPrestamo = new PrestamoBL().TraerPrestamo(IdPrestamo);
-                objPrestamo.Estado = 3;
+                objPrestamo.Estado = (int)Prestamo.EstadoPrestamo.AsignadoReporte;
 
                 int IdAsignacion = Convert.ToInt32(item.Split('|')[0]);
                 Asignacion objAsignacion = new AsignacionBL().TraerAsignacion(IdAsignacion);
@@ -178,7 +178,7 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
             {
                 int IdPrestamo = Convert.ToInt32(item.Split('|')[1]);
                 Prestamo objPrestamo = new PrestamoBL().TraerPrestamo(IdPrestamo);
-                objPrestamo.Estado = 1;
+                objPrestamo.Estado = (int)Prestamo.EstadoPrestamo.Registrado;
 
                 int IdAsignacion = Convert.ToInt32(item.Split('|')[0]);
                 Asignacion objAsignacion = new AsignacionBL().TraerAsignacion(IdAsignacion);

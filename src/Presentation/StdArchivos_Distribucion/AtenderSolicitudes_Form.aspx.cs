@@ -224,7 +224,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                         objPrestamo.IdSolicitud = nroSol;
                         objPrestamo.Fecha = DateTime.Now;
                         objPrestamo.IdUsuario = Convert.ToInt32(ddlUsuario2.SelectedValue);
-                        objPrestamo.Estado = 1;
+                        objPrestamo.Estado = (int)Prestamo.EstadoPrestamo.Registrado;
                         objPrestamo.Observaciones = string.Empty;
                         new PrestamoBL().InsertarPrestamo(objPrestamo);
                         string pMensaje;

@@ -93,7 +93,7 @@ public partial class ReasignarPrestamo_Form : System.Web.UI.Page
         prestamos = prestamos.FindAll(
                     delegate(Prestamo obj)
                     {
-                        return obj.Estado.Equals(1) || obj.Estado.Equals(3);
+                        return obj.Estado.Equals((int)Prestamo.EstadoPrestamo.Registrado) || obj.Estado.Equals((int)Prestamo.EstadoPrestamo.AsignadoReporte);
                     }
             );
         prestamos = prestamos.FindAll(
