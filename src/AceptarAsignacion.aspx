@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPages/Logon.master" CodeBehind="LANBEFEN/AceptarAsignacion.aspx.cs" Inherits="AceptarAsignacion_Form" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Logon.master" CodeBehind="AceptarAsignacion.aspx.cs" Inherits="AceptarAsignacion_Form" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <table>
         <tr><td>Usuario:</td><td><asp:DropDownList ID="ddlUsuario" runat="server" /></td></tr>

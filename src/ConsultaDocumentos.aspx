@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPages/Logon.master" CodeBehind="LANBEFEN/ConsultaDocumentos.aspx.cs" Inherits="ConsultaDocumentos_Form" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Logon.master" CodeBehind="ConsultaDocumentos.aspx.cs" Inherits="ConsultaDocumentos_Form" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <table>
         <tr><td>Gerencia:</td><td><asp:DropDownList ID="ddlGerencia" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlGerencia_SelectedIndexChanged" /></td></tr>

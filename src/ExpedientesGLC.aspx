@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterPages/Logon.master" CodeBehind="LANBEFEN/ExpedientesGLC.aspx.cs" Inherits="ExpedientesGLC_Form" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterPages/Logon.master" CodeBehind="ExpedientesGLC.aspx.cs" Inherits="ExpedientesGLC_Form" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <table>
         <tr><td>Usuario:</td><td><asp:DropDownList ID="ddlUsuarios" runat="server" /></td></tr>
