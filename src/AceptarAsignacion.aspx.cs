@@ -135,6 +135,7 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
             catch (Exception)
             {
                 messageError = true;
+                continue;
             }
             
             try
@@ -192,6 +193,7 @@ public partial class AceptarAsignacion_Form : System.Web.UI.Page
             catch (Exception)
             {
                 messageError = true;
+                continue;
             }
 
             try

@@ -259,6 +259,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
                 if (ItemsSeleccionadosEmpresa.Count.Equals(0))
                 {
                     ItemsSeleccionadosEmpresa.Add("0");
+                    lblEmpresa.Text = string.Empty;
                 }
             }
         }
@@ -379,7 +380,7 @@ public class DocumentosSTD_Form : System.Web.UI.Page
         if (this.currentPageNumber.Equals(1))
         {
             this.btnPrevio.Enabled = false;
-            if (int.Parse(lblTotalPaginas.Text) > 0)
+            if (int.Parse(lblTotalPaginas.Text) > 1)
             {
                 this.btnSiguiente.Enabled = true;
             }

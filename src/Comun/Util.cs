@@ -35,14 +35,17 @@ public class Util
     {
         Usuarios objUsuario = new UsuariosBL().ListarUsuarios().Find(obj => obj.IdUsuario.Equals(idUsuario));
         SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-        SmtpClient cliente = new SmtpClient();
-        cliente.DeliveryMethod = smtp.DeliveryMethod;
-        cliente.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
-        if (!string.IsNullOrEmpty(smtp.Network.Host))
+        using (SmtpClient cliente = new SmtpClient())
+        using (MailMessage correo = new MailMessage(smtp.From, objUsuario.Email, asunto, mensaje))
         {
-            cliente.Host = smtp.Network.Host;
-            cliente.Port = smtp.Network.Port;
+            cliente.DeliveryMethod = smtp.DeliveryMethod;
+            cliente.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+            if (!string.IsNullOrEmpty(smtp.Network.Host))
+            {
+                cliente.Host = smtp.Network.Host;
+                cliente.Port = smtp.Network.Port;
+            }
+            cliente.Send(correo);
         }
-        cliente.Send(new MailMessage(smtp.From, objUsuario.Email, asunto, mensaje));
     }
 }

@@ -60,6 +60,19 @@ public class AtenderSolicitudesTests
         web.Get("AtenderSolicitudes.aspx").Check("gvw_Datos", deJuan).Check("gvw_Datos", deLuisa).Post(null, "Button1");
         Assert.Contains("Los registros seleccionados deben pertenecer al mismo solicitante", web.Alerts());
         Assert.Equal(0L, WebForm.Scalar($"select count(*) from solicitud where estado <> 1 and idsolicitud in ({sinUsuario}, {inexistente}, {prestado}, {deJuan}, {deLuisa})"));
+
+        string otroDeLuisa = Request(2, "Otro de Luisa " + Guid.NewGuid(), Document());
+        web.Get("AtenderSolicitudes.aspx").Check("gvw_Datos", deJuan).Post(new() { ["ddlArea"] = "3" }, target: "ddlArea");
+        web.Check("gvw_Datos", otroDeLuisa).Post(null, "Button1");
+        Assert.Contains("Registro actualizado correctamente", web.Alerts());
+        Assert.Equal(2, WebForm.Scalar($"select estado from solicitud where idsolicitud = {otroDeLuisa}"));
+
+        string mismo = Document();
+        string primera = Request(1, "Primera " + Guid.NewGuid(), mismo), segunda = Request(1, "Segunda " + Guid.NewGuid(), mismo);
+        web.Get("AtenderSolicitudes.aspx").Check("gvw_Datos", primera).Check("gvw_Datos", segunda).Post(null, "Button1");
+        Assert.Contains("El estado de ese nro de documento, se muestra como no disponible", web.Alerts());
+        Assert.Equal(1L, WebForm.Scalar($"select count(*) from solicitud where estado = 2 and idsolicitud in ({primera}, {segunda})"));
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(web.Html, $@"<tr[^>]*>\s*<td>({primera}|{segunda})</td>"));
     }
 
     [Fact]
@@ -77,6 +90,13 @@ public class AtenderSolicitudesTests
         Assert.Equal("3|La solicitud del registro [5007] ha sido rechazado. \rDocumento en restauracion",
             WebForm.Scalar($"select concat_ws('|', estado, motivorechazo) from solicitud where idsolicitud = {id}"));
         Assert.Contains(WebForm.Mails(since), m => m.Contains("To: lrojas@sgcpd.local") && m.Contains("[5007]"));
+
+        string largo = Request(2, "Denegar largo " + Guid.NewGuid(), idTramite: 5008);
+        web.Get("AtenderSolicitudes.aspx").Post(target: "gvw_Datos", argument: "Delete$" + web.Row("gvw_Datos", largo).Index);
+        web.Post(new() { ["txtMessage"] = new string('x', 1000) }, "Button3");
+        Assert.Contains("Error al cambiar de estado", web.Alerts());
+        Assert.Equal(1, WebForm.Scalar($"select estado from solicitud where idsolicitud = {largo}"));
+        Assert.DoesNotContain(WebForm.Mails(since), m => m.Contains("[5008]"));
     }
 
     [Fact]

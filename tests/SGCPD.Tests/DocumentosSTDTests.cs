@@ -76,6 +76,14 @@ public class DocumentosSTDTests
         web.Post(button: "btnCancelar").Post(button: "btnBuscar");
 
         Assert.Equal(new[] { "5005", "5010", "5015", "5020", "5025", "5030" }, Tramites(web));
+        Assert.Matches("name=\"[^\"]*btnSiguiente\"[^>]*disabled", web.Html);
+
+        foreach (string page in new[] { "DocumentosSTD.aspx", "ImportarDocumentosSTD.aspx" })
+        {
+            web.Get(page).Post(button: "ImageButton3").Post(new() { ["txtDescripcionEmpresa"] = "pesquera" }, "btnBuscarEmpresa");
+            web.Check("gvw_Empresas", "1").Check("gvw_Empresas", "1", false);
+            Assert.Contains("lblEmpresa\"></span>", web.Html);
+        }
     }
 
     [Fact]

@@ -130,7 +130,7 @@ namespace Caltavan.SGCPD.BL
 
         public void InsertarDocumentosArchivo(DocumentosArchivo obj)
         {
-            Db.Ejecutar("insert into documentosarchivo (iddocumento, idarchivo, idgerencia, idempresa, idtramite, descripcion, numero, estado, idtipodocumento, idtipoproceso, anho, iddocumentotemp, codigodocumento, fecha, idcartera, ubicacionfisica) " +
+            Db.Ejecutar("select pg_advisory_xact_lock('documentosarchivo'::regclass::oid::bigint); insert into documentosarchivo (iddocumento, idarchivo, idgerencia, idempresa, idtramite, descripcion, numero, estado, idtipodocumento, idtipoproceso, anho, iddocumentotemp, codigodocumento, fecha, idcartera, ubicacionfisica) " +
                 "values ((select coalesce(max(iddocumento), 0) + 1 from documentosarchivo), @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15)",
                 Valores(obj));
         }
@@ -230,7 +230,7 @@ namespace Caltavan.SGCPD.BL
     {
         public void InsertarDocumentoAdjunto_Temp(DocumentoAdjunto_Temp obj)
         {
-            Db.Ejecutar("insert into documentoadjunto_temp values (@p0, @p1, @p2, @p3, (select coalesce(max(iddocumentoadjunto), 0) + 1 from documentoadjunto_temp), @p4)",
+            Db.Ejecutar("select pg_advisory_xact_lock('documentoadjunto_temp'::regclass::oid::bigint); insert into documentoadjunto_temp values (@p0, @p1, @p2, @p3, (select coalesce(max(iddocumentoadjunto), 0) + 1 from documentoadjunto_temp), @p4)",
                 obj.IdDocumento_Temp, obj.Ruta, obj.NombreArchivo, obj.NombreInterno, obj.IdDocumento);
         }
 

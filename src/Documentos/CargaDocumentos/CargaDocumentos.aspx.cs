@@ -145,15 +145,17 @@ public partial class Prestamos_CargaDocumentos : System.Web.UI.Page
     }
     private void ExecuteCommand(string cmdStr, params SqlParameter[] parameters)
     {
-        SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["SIA_DB"].ToString());
-        SqlCommand sqlCmd = new SqlCommand(cmdStr, conn);
-        if (parameters != null)
+        using (SqlConnection conn = new SqlConnection(ConfigurationManager.ConnectionStrings["SIA_DB"].ToString()))
+        using (SqlCommand sqlCmd = new SqlCommand(cmdStr, conn))
         {
-            sqlCmd.Parameters.AddRange(parameters);
+            if (parameters != null)
+            {
+                sqlCmd.Parameters.AddRange(parameters);
+            }
+            conn.Open();
+            sqlCmd.ExecuteNonQuery();
+            conn.Close();
         }
-        conn.Open();
-        sqlCmd.ExecuteNonQuery();
-        conn.Close();
     }
     private void ExecuteQuery(string cmdStr)
     {

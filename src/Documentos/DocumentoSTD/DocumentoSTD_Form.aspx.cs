@@ -109,9 +109,9 @@ public partial class DocumentoSTD_Form : System.Web.UI.Page
     }
     protected void btn_Eliminar_Click(object sender, EventArgs e)
     {
-        Convert.ToInt32(txt_Codigo.Text);
         try
         {
+            Convert.ToInt32(txt_Codigo.Text);
 
             Mensaje.MessageBox(Constantes.TraerMensajeEliminacion(), this);
             modoForm = Modo.Default;

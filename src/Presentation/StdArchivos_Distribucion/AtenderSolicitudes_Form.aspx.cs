@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
+using System.Transactions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Caltavan.Comun.BE;
@@ -95,6 +96,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
 
         private void CargarData()
         {
+            ItemsSeleccionados.Clear();
             DataSet objDataSet = objSolicitudBL.ListarSolicitudParaAtender(1, Convert.ToInt32(ddUsuario.SelectedValue), Convert.ToInt32(ddlArchivo.SelectedValue));
             gvw_Datos.DataSource = objDataSet;
             gvw_Datos.DataBind();
@@ -194,6 +196,7 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
             int nroSol = 0;
             bool bEnvioCorreo = false;
             bool bError = false;
+            bool bAtendido = false;
             for (int i = 0; i < gvw_Datos.Rows.Count; i++)
             {
                 if (((CheckBox)gvw_Datos.Rows[i].Cells[13].Controls[1]).Checked)
@@ -209,24 +212,33 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                         if (idArchivo.Equals(0))
                         {
                             Mensaje.MessageBox("Ese nro de documento no existe", this);
+                            if (bAtendido)
+                                Reset();
                             return;
                         }
                         if (!objDocumentosArchivo.Estado.Equals(1))
                         {
                             Mensaje.MessageBox("El estado de ese nro de documento, se muestra como no disponible", this);
+                            if (bAtendido)
+                                Reset();
                             return;
                         }
-                        new SolicitudBL().ActualizarSolicitud(objSolicitud);
-                        objDocumentosArchivo.Estado = 2;
-                        new DocumentosArchivoBL().ActualizarDocumentosArchivo(objDocumentosArchivo);
-                        Prestamo objPrestamo = new Prestamo();
-                        objPrestamo.IdDocumento = objDocumentosArchivo.IdDocumento;
-                        objPrestamo.IdSolicitud = nroSol;
-                        objPrestamo.Fecha = DateTime.Now;
-                        objPrestamo.IdUsuario = Convert.ToInt32(ddlUsuario2.SelectedValue);
-                        objPrestamo.Estado = (int)Prestamo.EstadoPrestamo.Registrado;
-                        objPrestamo.Observaciones = string.Empty;
-                        new PrestamoBL().InsertarPrestamo(objPrestamo);
+                        using (TransactionScope objTransaccion = new TransactionScope())
+                        {
+                            new SolicitudBL().ActualizarSolicitud(objSolicitud);
+                            objDocumentosArchivo.Estado = 2;
+                            new DocumentosArchivoBL().ActualizarDocumentosArchivo(objDocumentosArchivo);
+                            Prestamo objPrestamo = new Prestamo();
+                            objPrestamo.IdDocumento = objDocumentosArchivo.IdDocumento;
+                            objPrestamo.IdSolicitud = nroSol;
+                            objPrestamo.Fecha = DateTime.Now;
+                            objPrestamo.IdUsuario = Convert.ToInt32(ddlUsuario2.SelectedValue);
+                            objPrestamo.Estado = (int)Prestamo.EstadoPrestamo.Registrado;
+                            objPrestamo.Observaciones = string.Empty;
+                            new PrestamoBL().InsertarPrestamo(objPrestamo);
+                            objTransaccion.Complete();
+                        }
+                        bAtendido = true;
                         string pMensaje;
                         if (objSolicitud.IdTramite == 0)
                         {
@@ -267,7 +279,8 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                 return;
             }
             Reset();
-            Mensaje.MessageBox(Constantes.TraerMensajeActualizacion(), this);
+            if (!bEnvioCorreo)
+                Mensaje.MessageBox(Constantes.TraerMensajeActualizacion(), this);
         }
         private void Reset()
         {
@@ -361,13 +374,14 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
         {
             string vIdSolicitud = string.Empty;
             string pMensaje = string.Empty;
+            string idUsuario = string.Empty;
             bool correoEnviado = false;
             try
             {
                 pMensaje = txtMessage.Text;
                 string idTramite = values.Value.Split('|')[2];
                 string desTramiteDoc = values.Value.Split('|')[3];
-                string idUsuario = values.Value.Split('|')[1];
+                idUsuario = values.Value.Split('|')[1];
                 
                 vIdSolicitud = values.Value.Split('|')[0];
                 if (idTramite == "0")
@@ -378,8 +392,6 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                 {
                     pMensaje = "La solicitud del registro [" + idTramite + "] ha sido rechazado. \r" + pMensaje;
                 }
-                Util.SendMail(Convert.ToInt32(idUsuario), Constantes.DenegarMensaje(), pMensaje);
-                correoEnviado = true;
             }
             catch (Exception ex)
             {
@@ -391,6 +403,15 @@ public partial class AtenderSolicitudes_Form : System.Web.UI.Page
                 objSolicitud.Estado = 3;
                 objSolicitud.MotivoRechazo = pMensaje;
                 new SolicitudBL().ActualizarSolicitud(objSolicitud);
+                try
+                {
+                    Util.SendMail(Convert.ToInt32(idUsuario), Constantes.DenegarMensaje(), pMensaje);
+                    correoEnviado = true;
+                }
+                catch (Exception ex)
+                {
+                    correoEnviado = false;
+                }
                 if(!correoEnviado)
                     Mensaje.MessageBoxRedirect(Constantes.TraerMensajeActualizacion() + ", pero el e-mail no puso ser enviado.", this, "AtenderSolicitudes.aspx");
                 else

@@ -129,6 +129,7 @@ public partial class ImportarDocumentosSTD_Form : System.Web.UI.Page
             if (ItemsSeleccionadosEmpresa.Count.Equals(0))
             {
                 ItemsSeleccionadosEmpresa.Add("0");
+                lblEmpresa.Text = string.Empty;
             }
         }
     }
